@@ -26,7 +26,7 @@ namespace WPF_App
             if (int.TryParse(Tb_Name.Text, out num))
             {
                 Lbl_Output.Content = Tb_Name.Text;
-                List_Output.Items.Add(Tb_Name.Text);
+                List_Output.Items.Add(num.ToString());
                 lblTotal.Content = calcTotal().ToString();
                 lblProduct.Content = calcProduct().ToString();
             }
@@ -50,7 +50,7 @@ namespace WPF_App
                 {
                     // Items.Remove takes out only the first matching entry, so with duplicates the
                     // other copies remain.
-                    List_Output.Items.Remove(Tb_Name.Text);
+                    List_Output.Items.Remove(num.ToString());
                     lblTotal.Content = calcTotal().ToString();
                     lblProduct.Content = calcProduct().ToString();
                 }
