@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Numerics;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -78,9 +79,9 @@ namespace WPF_App
         /*
          * Calculating the sum of the ListView
          */
-        private int calcTotal()
+        private long calcTotal()
         {
-            int sum = 0;
+            long sum = 0;
             foreach(var i in List_Output.Items)
             {
                 // Parsing succeeds because only text that passed int.TryParse is ever added.
@@ -89,9 +90,9 @@ namespace WPF_App
             return sum;
         }
 
-        private int calcProduct()
+        private BigInteger calcProduct()
         {
-            int product = 1;
+            BigInteger product = 1;
             // An empty list shows a product of 0 instead of the multiplicative identity 1.
             if (List_Output.Items.Count < 1)
             {
@@ -100,8 +101,7 @@ namespace WPF_App
             foreach (var i in List_Output.Items)
             {
                 // Items are stored as strings, so each one is parsed again here. With "2", "3" and
-                // "4" listed, the product is 24. int arithmetic is unchecked by default, so a
-                // product outside the int range wraps around.
+                // "4" listed, the product is 24; BigInteger keeps a product outside the int range exact.
                 product *= int.Parse(i.ToString());
             }
 

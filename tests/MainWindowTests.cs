@@ -56,6 +56,10 @@ namespace WPF_App.Tests
                 Click(window, "Add", "two");
                 Assert.Equal("Please enter a number", Content(window, "Lbl_Output"));
                 Assert.Equal(3, Listed(window).Length);
+
+                Click(window, "Add", "2147483647");
+                Assert.Equal("2147483656", Content(window, "lblTotal"));
+                Assert.Equal("51539607528", Content(window, "lblProduct"));
             });
         }
 
