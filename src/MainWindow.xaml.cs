@@ -70,7 +70,7 @@ namespace WPF_App
         /*
          * Removing text when someone enters the text box
          */
-        private void Tb_Name_DragOver(object sender, System.Windows.Input.MouseEventArgs e)
+        private void Tb_Name_MouseEnter(object sender, MouseEventArgs e)
         {
             // This runs on every MouseEnter, so hovering over the box clears whatever was typed.
             Tb_Name.Text = "";
