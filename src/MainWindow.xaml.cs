@@ -39,9 +39,9 @@ namespace WPF_App
         }
 
         /*
-         * Removing Numbers to the ListView
+         * Removing Numbers from the ListView
          */
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void btn_remove_Click(object sender, RoutedEventArgs e)
         {
             
             int num;
